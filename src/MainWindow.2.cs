@@ -51,7 +51,7 @@ namespace DJVUMigrator
                {
                    // Takes the part after the last backslash and then drops the last extension, so
                    // "C:\a\book.djvu" gives "book". Every output name is built from this value.
-                   int i = strSplitDjvuFolderPath.LastIndexOf('\\');
+                   int i = strSplitDjvuFolderPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                    // If the path has no backslash, stringResult stays empty, and every output name
                    // then starts with folderPath + "\" followed directly by the suffix.
                    if (i != -1)
@@ -77,7 +77,7 @@ namespace DJVUMigrator
                // reported.
                if (iSavingType == 0)
                {
-                   string filename = string.Concat(folderPath, @"\", stringResult, @".pdf");
+                   string filename = string.Concat(folderPath, System.IO.Path.DirectorySeparatorChar, stringResult, @".pdf");
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -153,7 +153,7 @@ namespace DJVUMigrator
                        // Uses a single fixed temp name. Conversions sharing this name must
                        // therefore not run at the same time, and any leftover from an earlier run
                        // is removed first.
-                       tempLocation = tempLocation + @"\" + @"tempFile.pdf";
+                       tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
                        if (System.IO.File.Exists(tempLocation))
                            System.IO.File.Delete(tempLocation);
                        // manipulatePdf writes the reworked copy to the temp path while the
@@ -173,7 +173,7 @@ namespace DJVUMigrator
                {
                    // For types 1 to 4 the PDF is only an intermediate. It is built exactly as for
                    // type 0 and removed after the converter has read it.
-                   string filename = string.Concat(folderPath, @"\", stringResult, @".pdf");
+                   string filename = string.Concat(folderPath, System.IO.Path.DirectorySeparatorChar, stringResult, @".pdf");
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -227,7 +227,7 @@ namespace DJVUMigrator
                    if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
-                       tempLocation = tempLocation + @"\" + @"tempFile.pdf";
+                       tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
                        if (System.IO.File.Exists(tempLocation))
                            System.IO.File.Delete(tempLocation);
                        this.manipulatePdf(filename, tempLocation);
@@ -238,26 +238,26 @@ namespace DJVUMigrator
                        }
                    }
 
-                   string filenameWord = folderPath + @"\" + stringResult + @".docx";
+                   string filenameWord = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".docx";
 
-                   // spectator reads the intermediate PDF. If OpenPdf throws, the outer catch
+                   // pdfFocus reads the intermediate PDF. If OpenPdf throws, the outer catch
                    // skips the Delete below and the PDF stays in folderPath.
-                   spectator.OpenPdf(filename);
+                   pdfFocus.OpenPdf(filename);
                    // A PDF with no pages produces no output file, but it is still deleted below.
-                   if (spectator.PageCount > 0)
+                   if (pdfFocus.PageCount > 0)
                    {
-                       spectator.ToWord(filenameWord);
+                       pdfFocus.ToWord(filenameWord);
                    }
                    // Closes the PDF before the Delete, so the file is no longer held open when it
                    // is removed.
-                   spectator.ClosePdf();
+                   pdfFocus.ClosePdf();
 
                    // Removes the intermediate. Only the converted file remains in folderPath.
                    System.IO.File.Delete(filename);
                }
                else if (iSavingType == 2)
                {
-                   string filename = string.Concat(folderPath, @"\", stringResult, @".pdf");
+                   string filename = string.Concat(folderPath, System.IO.Path.DirectorySeparatorChar, stringResult, @".pdf");
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -309,7 +309,7 @@ namespace DJVUMigrator
                    if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
-                       tempLocation = tempLocation + @"\" + @"tempFile.pdf";
+                       tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
                        if (System.IO.File.Exists(tempLocation))
                            System.IO.File.Delete(tempLocation);
                        this.manipulatePdf(filename, tempLocation);
@@ -320,21 +320,20 @@ namespace DJVUMigrator
                        }
                    }
 
-                   // The target name ends in .xlsx, and the call below is ToWord on this name.
-                   string filenameExcel = folderPath + @"\" + stringResult + @".xlsx";
+                   string filenameExcel = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".xlsx";
 
-                   spectator.OpenPdf(filename);
-                   if (spectator.PageCount > 0)
+                   pdfFocus.OpenPdf(filename);
+                   if (pdfFocus.PageCount > 0)
                    {
-                       spectator.ToWord(filenameExcel);
+                       pdfFocus.ToExcel(filenameExcel);
                    }
-                   spectator.ClosePdf();
+                   pdfFocus.ClosePdf();
 
                    System.IO.File.Delete(filename);
                }
                else if (iSavingType == 3)
                {
-                   string filename = string.Concat(folderPath, @"\", stringResult, @".pdf");
+                   string filename = string.Concat(folderPath, System.IO.Path.DirectorySeparatorChar, stringResult, @".pdf");
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -387,7 +386,7 @@ namespace DJVUMigrator
                    if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
-                       tempLocation = tempLocation + @"\" + @"tempFile.pdf";
+                       tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
                        if (System.IO.File.Exists(tempLocation))
                            System.IO.File.Delete(tempLocation);
                        this.manipulatePdf(filename, tempLocation);
@@ -400,22 +399,22 @@ namespace DJVUMigrator
 
 
 
-                   string filenameExcel = folderPath + @"\" + stringResult + @".xlsx";
+                   string filenameExcel = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".xlsx";
 
-                   spectator.OpenPdf(filename);
-                   if (spectator.PageCount > 0)
+                   pdfFocus.OpenPdf(filename);
+                   if (pdfFocus.PageCount > 0)
                    {
                        // This branch calls ToExcel on the .xlsx target.
-                       spectator.ToExcel(filenameExcel);
+                       pdfFocus.ToExcel(filenameExcel);
                    }
-                   spectator.ClosePdf();
+                   pdfFocus.ClosePdf();
 
                    System.IO.File.Delete(filename);
                }
 
                else if (iSavingType == 4)
                {
-                   string filename = string.Concat(folderPath, @"\", stringResult, @".pdf");
+                   string filename = string.Concat(folderPath, System.IO.Path.DirectorySeparatorChar, stringResult, @".pdf");
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -468,7 +467,7 @@ namespace DJVUMigrator
                    if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
-                       tempLocation = tempLocation + @"\" + @"tempFile.pdf";
+                       tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
                        if (System.IO.File.Exists(tempLocation))
                            System.IO.File.Delete(tempLocation);
                        this.manipulatePdf(filename, tempLocation);
@@ -480,15 +479,15 @@ namespace DJVUMigrator
                    }
 
 
-                   string filenameHtml = folderPath + @"\" + stringResult + @".html";
+                   string filenameHtml = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".html";
 
-                   spectator.OpenPdf(filename);
-                   if (spectator.PageCount > 0)
+                   pdfFocus.OpenPdf(filename);
+                   if (pdfFocus.PageCount > 0)
                    {
                        // The HTML output is named after the document, beside the other outputs.
-                       spectator.ToHtml(filenameHtml);
+                       pdfFocus.ToHtml(filenameHtml);
                    }
-                   spectator.ClosePdf();
+                   pdfFocus.ClosePdf();
 
                    System.IO.File.Delete(filename);
                }
@@ -497,7 +496,7 @@ namespace DJVUMigrator
                {
                    // Image types 5 to 8 and 10 first render all pages into one intermediate TIFF.
                    // That TIFF is then split frame by frame and deleted at the end.
-                   string filenameTemp = folderPath + @"\" + stringResult + @".tiff";
+                   string filenameTemp = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -558,7 +557,7 @@ namespace DJVUMigrator
                            // zero-based index. Page 1 is therefore written as "book-0.jpg".
                            UpdateProgress(num + 1, index + 1);
 
-                           string filenameJpgNew = folderPath + @"\" + stringResult + @"-" + index.ToString() + @".jpg";
+                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".jpg";
                            source_frame.Save(filenameJpgNew, new JpegOptions());
                            // The index is advanced after the name is built, so the watermark step
                            // below still uses the name of the file just saved.
@@ -570,7 +569,7 @@ namespace DJVUMigrator
                            if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
-                               tempLocation = tempLocation + @"\" + @"tempFile.jpg";
+                               tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.jpg";
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
                                // The last argument differs per output format in these loops: 0 for
@@ -599,7 +598,7 @@ namespace DJVUMigrator
                }
                else if (iSavingType == 6)
                {
-                   string filenameTemp = folderPath + @"\" + stringResult + @".tiff";
+                   string filenameTemp = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
 
                    if (cbxOptimiseFileSize.Checked)
                    {
@@ -654,7 +653,7 @@ namespace DJVUMigrator
                        {
                            UpdateProgress(num + 1, index + 1);
 
-                           string filenameJpgNew = folderPath + @"\" + stringResult + @"-" + index.ToString() + @".gif";
+                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".gif";
                            // Each frame is saved with default GIF options, one file per page.
                            source_frame.Save(filenameJpgNew, new Aspose.Imaging.ImageOptions.GifOptions());
                            index++;
@@ -663,7 +662,7 @@ namespace DJVUMigrator
                            if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
-                               tempLocation = tempLocation + @"\" + @"tempFile.gif";
+                               tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.gif";
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
                                // Uses the GIF temp file and format argument 1, so it never reuses
@@ -687,7 +686,7 @@ namespace DJVUMigrator
                }
                else if (iSavingType == 7)
                {
-                   string filenameTemp = folderPath + @"\" + stringResult + @".tiff";
+                   string filenameTemp = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -746,7 +745,7 @@ namespace DJVUMigrator
                            UpdateProgress(num + 1, index + 1);
 
                            Aspose.Imaging.ImageOptions.BmpOptions objBMPOptions = new BmpOptions();
-                           string filenameJpgNew = folderPath + @"\" + stringResult + @"-" + index.ToString() + @".bmp";
+                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".bmp";
                            // Forces 24 bits per pixel, so each page is stored as full-colour BMP
                            // even though the frames come from a bilevel TIFF.
                            objBMPOptions.BitsPerPixel = 24;
@@ -757,7 +756,7 @@ namespace DJVUMigrator
                            if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
-                               tempLocation = tempLocation + @"\" + @"tempFile.bmp";
+                               tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.bmp";
 
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
@@ -782,7 +781,7 @@ namespace DJVUMigrator
                //----------------------- insert for png file imaging --------------------------------
                else if (iSavingType == 8)
                {
-                   string filenameTemp = folderPath + @"\" + stringResult + @".tiff";
+                   string filenameTemp = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -843,7 +842,7 @@ namespace DJVUMigrator
                            UpdateProgress(num + 1, index + 1);
 
                            Aspose.Imaging.ImageOptions.PngOptions objPNGOptions = new PngOptions();
-                           string filenameJpgNew = folderPath + @"\" + stringResult + @"-" + index.ToString() + @".png";
+                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".png";
                            // Truecolor makes PNG pages RGB regardless of the bilevel source
                            // frames.
                            objPNGOptions.ColorType = Aspose.Imaging.FileFormats.Png.PngColorType.Truecolor;
@@ -855,7 +854,7 @@ namespace DJVUMigrator
                            if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
-                               tempLocation = tempLocation + @"\" + @"tempFile.png";
+                               tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.png";
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
                                AddWatermark(filenameJpgNew, @"Web Optimization", tempLocation, 3);
@@ -879,7 +878,7 @@ namespace DJVUMigrator
                {
                    // Type 9 keeps the multi-page TIFF as the final output. No splitting, deletion
                    // or post-processing follows.
-                   string filenameTiff = folderPath + @"\" + stringResult + @".tiff";
+                   string filenameTiff = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
                    if (cbxOptimiseFileSize.Checked)
                    {
                        try
@@ -928,7 +927,7 @@ namespace DJVUMigrator
 
                else if (iSavingType == 10)
                {
-                   string filenameTemp = folderPath + @"\" + stringResult + @".tiff";
+                   string filenameTemp = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
 
 
                    if (cbxOptimiseFileSize.Checked)
@@ -988,10 +987,10 @@ namespace DJVUMigrator
                            // to PSD, because the PSD is saved from a reloaded file rather than
                            // from the frame.
                            Aspose.Imaging.ImageOptions.TiffOptions stTiffOptions = new TiffOptions(TiffExpectedFormat.TiffDeflateBw);
-                           string filenameTiffFormat4 = folderPath + @"\" + stringResult + @"-" + index.ToString() + @".tiff";
+                           string filenameTiffFormat4 = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".tiff";
                            // The PSD name uses the same zero-based index as the temporary per-page
                            // TIFF, for example "book-0.psd" next to "book-0.tiff".
-                           string filenameTiffPsd = folderPath + @"\" + stringResult + @"-" + index.ToString() + @".psd";
+                           string filenameTiffPsd = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".psd";
                            source_frame.Save(filenameTiffFormat4, stTiffOptions);
                            index++;
 
@@ -1000,7 +999,7 @@ namespace DJVUMigrator
                            if ((System.IO.File.Exists(filenameTiffFormat4)) && (bl_optimiseFileSize))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
-                               tempLocation = tempLocation + @"\" + @"tempFile.tiff";
+                               tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.tiff";
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
                                AddWatermark(filenameTiffFormat4, @"Web Optimization", tempLocation, 4);

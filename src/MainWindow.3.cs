@@ -32,7 +32,7 @@ namespace DJVUMigrator
                     for (int p = 1; p <= pages; p++)
                     {
                         PdfContentByte cb = stamper.GetUnderContent(p);
-                        Font FONT = new Font(iTextSharp.text.Font.FontFamily.TIMES_ROMAN, 40);
+                        Font FONT = new Font(iTextSharp.text.Font.TIMES_ROMAN, 40);
                         // The size with rotation is used so the centre matches the page as
                         // displayed. For example, a 595x842 page rotated 90 degrees gives a centre
                         // of 421, 297.5.
@@ -48,7 +48,7 @@ namespace DJVUMigrator
                         state.FillOpacity = 0.8F;
                         over.SetGState(state);
 
-                        over.SetColorFill(iTextSharp.text.BaseColor.BLUE);
+                        over.SetColorFill(iTextSharp.text.BaseColor.Blue);
                         ColumnText.ShowTextAligned(over, Element.ALIGN_CENTER, phrase, pageSize.Width / 2, pageSize.Height / 2, 0);
 
                         over.RestoreState();
@@ -57,12 +57,12 @@ namespace DJVUMigrator
                         // scanned images can cover it. The 0.4 opacity and the 45-degree angle
                         // apply only to this layer.
                         PdfContentByte under = stamper.GetUnderContent(p);
-                        under.SetFontAndSize(BaseFont.CreateFont("Arial", BaseFont.WINANSI, BaseFont.NOT_EMBEDDED), 40);
+                        under.SetFontAndSize(BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.WINANSI, BaseFont.NOT_EMBEDDED), 40);
 
                         PdfGState gstate = new PdfGState();
                         gstate.FillOpacity = 0.4f;
                         under.SetGState(gstate);
-                        under.SetColorFill(iTextSharp.text.BaseColor.BLUE);
+                        under.SetColorFill(iTextSharp.text.BaseColor.Blue);
                         under.BeginText();
 
                         under.ShowTextAligned(
@@ -209,7 +209,7 @@ namespace DJVUMigrator
                         string strTmpFileName = string.Empty;
                         // The bare file name goes to currentFileName. strTmpFileName drops only
                         // the last extension, e.g. "scan.01.tif" becomes "scan.01".
-                        intMod4Val = srcMboxFiles[intCnt].ToString().LastIndexOf('\\');
+                        intMod4Val = srcMboxFiles[intCnt].ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (intMod4Val != -1)
                         {
                             strTmpFileName = srcMboxFiles[intCnt].ToString().Substring(intMod4Val + 1);
@@ -224,7 +224,7 @@ namespace DJVUMigrator
                         // The last segment of the base directory becomes a subfolder of the
                         // destination. If the base has no backslash, output goes straight into the
                         // destination.
-                        intMod4Val = strSourceDirectory.ToString().LastIndexOf('\\');
+                        intMod4Val = strSourceDirectory.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (intMod4Val != -1)
                         {
                             strStripDir = strSourceDirectory.ToString().Substring(intMod4Val + 1);
@@ -232,7 +232,7 @@ namespace DJVUMigrator
                             try
                             {
 
-                                strtmp = destinationTextBox.Text + '\\' + strtmp;
+                                strtmp = destinationTextBox.Text + System.IO.Path.DirectorySeparatorChar + strtmp;
                                 if (!Directory.Exists(strtmp))
                                     Directory.CreateDirectory(strtmp);
                             }
@@ -246,7 +246,7 @@ namespace DJVUMigrator
                         }
 
                         string strDestDirName = srcMboxFiles[intCnt].ToString().Substring(strBaseDirLength + 1);
-                        intMod4Val = strSourceDirectory.ToString().LastIndexOf('\\');
+                        intMod4Val = strSourceDirectory.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (intMod4Val != -1)
                         {
 
@@ -256,17 +256,17 @@ namespace DJVUMigrator
                             // when the base directory contains a backslash.
                             while (intMod4Val != -1)
                             {
-                                intMod4Val = strDestDirName.IndexOf('\\');
+                                intMod4Val = strDestDirName.IndexOf(System.IO.Path.DirectorySeparatorChar);
                                 if (intMod4Val != -1)
                                 {
                                     string FolderName = strDestDirName.Substring(0, intMod4Val);
-                                    if (!Directory.Exists(strtmp + '\\' + FolderName))
+                                    if (!Directory.Exists(strtmp + System.IO.Path.DirectorySeparatorChar + FolderName))
                                     {
-                                        strtmp = strtmp + '\\' + FolderName;
+                                        strtmp = strtmp + System.IO.Path.DirectorySeparatorChar + FolderName;
                                         Directory.CreateDirectory(strtmp);
                                     }
                                     else
-                                        strtmp = strtmp + '\\' + FolderName;
+                                        strtmp = strtmp + System.IO.Path.DirectorySeparatorChar + FolderName;
                                     strDestDirName = strDestDirName.Remove(0, intMod4Val + 1);
                                 }
                                 else
@@ -290,9 +290,9 @@ namespace DJVUMigrator
                 }
 
                 if (this.stopRequested == true)
-                    strMsg = "Command Completed Successfully!";
-                else
                     strMsg = "Command Interrupted Successfully!";
+                else
+                    strMsg = "Command Completed Successfully!";
                 
                 strMsg += " \nDestination directory is : " + this.destinationTextBox.Text.Trim();
                 
@@ -362,8 +362,8 @@ namespace DJVUMigrator
             object objInvoker = this.Invoke(new System.Windows.Forms.MethodInvoker(AddRootNode));
         }
         /// <summary>
-        /// This recursively collects checked nodes. The machine-name prefix and the last path
-        /// segment are stripped, and the result is kept only if it is not a directory. A path that
+        /// This recursively collects checked nodes. The machine-name prefix and the " [N Pages]"
+        /// label are stripped, and the result is kept only if it is not a directory. A path that
         /// does not exist makes File.GetAttributes throw out of this method.
         /// </summary>
         private List<string> GetCheckedFilePaths(TreeNodeCollection nodes)
@@ -376,14 +376,14 @@ namespace DJVUMigrator
                 {
                     if (item.Checked)
                     {
-                        string strHost = Environment.MachineName + '\\';
+                        string strHost = Environment.MachineName + System.IO.Path.DirectorySeparatorChar;
                         string strDirPath = item.FullPath.Replace(strHost, "");
 
                         try
                         {
-                            // A path without a backslash makes Substring throw, and the catch then
-                            // leaves the path unchanged.
-                            strDirPath = strDirPath.Substring(0, strDirPath.LastIndexOf('\\'));
+                            // A node without a page-count label makes Substring throw, and the catch
+                            // then leaves the path unchanged.
+                            strDirPath = strDirPath.Substring(0, strDirPath.LastIndexOf(" ["));
                         }
                         catch
                         {
@@ -453,7 +453,8 @@ namespace DJVUMigrator
         private void OnProcessButtonClick(object sender, EventArgs e)
         {
             bool inputsValid = CheckInputs();
-            RunConversion();
+            if (inputsValid)
+                RunConversion();
         }
 
         #endregion

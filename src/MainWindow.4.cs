@@ -137,7 +137,7 @@ namespace DJVUMigrator
                         string dirname = string.Empty;
                         // Every file from one multi-select dialog comes from the same folder, so
                         // the first name gives the folder for all of them.
-                        int slash = fileNames[0].ToString().LastIndexOf('\\');
+                        int slash = fileNames[0].ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (slash != -1)
                         {
                             dirname = fileNames[0].ToString().Substring(0, slash + 1);
@@ -154,7 +154,7 @@ namespace DJVUMigrator
 
                                 string strProcess = string.Empty;
 
-                                int indexLocation = strFile.ToString().LastIndexOf('\\');
+                                int indexLocation = strFile.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
                                 if (indexLocation != -1)
                                 {
@@ -295,7 +295,7 @@ namespace DJVUMigrator
 
                     if (fileNames.Length > 0)
                     {
-                        int slash = fileNames[0].ToString().LastIndexOf('\\');
+                        int slash = fileNames[0].ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (slash != -1)
                         {
                             string dirName = fileNames[0].Substring(0, slash);
@@ -396,7 +396,7 @@ namespace DJVUMigrator
                     {
                         string strProcess = string.Empty;
 
-                        int indexLocation = AppDirName.ToString().LastIndexOf('\\');
+                        int indexLocation = AppDirName.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         
                         if (indexLocation != -1)
                         {
@@ -440,7 +440,7 @@ namespace DJVUMigrator
                     string curFolderName = string.Empty;
 
                     // The node text is the last path segment of the subfolder.
-                    int slashLocation = AppDirName.ToString().LastIndexOf('\\');
+                    int slashLocation = AppDirName.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
                     if (slashLocation != -1)
                     {

@@ -1,0 +1,10 @@
+#!/bin/bash
+# Builds DJVUMigrator and starts it under Mono from the exe's folder, with the stand-ins in
+# stubs/ on PATH. Where there is no display, run it as: xvfb-run -a bash run.sh
+set -e
+cd "$(dirname "$0")"
+bash install.sh
+dotnet build src/DJVUMigrator.csproj -nologo -v q
+export PATH="$PWD/stubs:$PATH"
+cd src/bin/Debug/net48
+exec mono DJVUMigrator.exe

@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+
+namespace DJVUMigrator
+{
+    public partial class MainWindow : Form
+    {
+        private bool bl_optimiseFileSize;
+        private bool addWatermark;
+        private bool stopRequested;
+        private bool fileSelectionMode;
+        private bool userConfirmed;
+        private int ExportMode;
+        private int selectedIndex;
+        private string strSourceDirectory = string.Empty;
+        private string outputPrefix = string.Empty;
+        private string currentFileName = string.Empty;
+        private string selectedPath = string.Empty;
+        private string appTitle = Txt.cTitle_Message;
+        private List<string> srcMboxFiles = new List<string>();
+        private TreeNode rootNode;
+        private TreeNode currentNode;
+        private SautinSoft.PdfFocus pdfFocus;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            // Mono's data binding misses a change of the setting, so the source box follows it
+            // here: at start and whenever a drop changes it.
+            sourceDirectoryTextBox.Text = Properties.Settings.Default.last_used_directory;
+            Properties.Settings.Default.PropertyChanged += OnSettingChanged;
+            Disposed += delegate { Properties.Settings.Default.PropertyChanged -= OnSettingChanged; };
+        }
+
+        private void OnSettingChanged(object sender, PropertyChangedEventArgs e)
+        {
+            sourceDirectoryTextBox.Text = Properties.Settings.Default.last_used_directory;
+        }
+
+        /// <summary>
+        /// Adds a node under treeNodes, or at the root when it is null, and leaves it in
+        /// currentNode. FillTree and ScanDirectory call it through Invoke.
+        /// </summary>
+        public void Add1(TreeNode treeNodes, string strSource, int iImage, int yImage)
+        {
+            TreeNode node = new TreeNode(strSource, iImage, yImage);
+            if (treeNodes == null)
+                fileTreeView.Nodes.Add(node);
+            else
+                treeNodes.Nodes.Add(node);
+            currentNode = node;
+        }
+
+        private void OnStartClick(object sender, EventArgs e)
+        {
+            if (fileSelectionMode == false)
+                strSourceDirectory = sourceDirectoryTextBox.Text;
+            OnConfirmClick(sender, e);
+            loadingGroupBox.Visible = true;
+            fillTreeWorker.RunWorkerAsync();
+        }
+
+        private bool CheckInputs()
+        {
+            if (sourceDirectoryTextBox.Text.Trim().Length == 0 || destinationTextBox.Text.Trim().Length == 0)
+            {
+                MessageBox.Show("Please choose a source and a destination folder.", appTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Collects the documents to convert and the chosen options, then runs ExtractMailboxes
+        /// on the conversion worker. The outputs mirror the source folder under the destination.
+        /// </summary>
+        private void RunConversion()
+        {
+            if (fileSelectionMode == true)
+                srcMboxFiles = new List<string>(openFileDialog.FileNames);
+            else
+                srcMboxFiles = GetCheckedFilePaths(fileTreeView.Nodes);
+            outputPrefix = strSourceDirectory;
+            ExportMode = formatComboBox.SelectedIndex;
+            bl_optimiseFileSize = webOptimizationCheckBox.Checked;
+            addWatermark = watermarkCheckBox.Checked;
+            stopRequested = false;
+            cAbort = false;
+            conversionWorker.RunWorkerAsync();
+        }
+
+        private void OnConversionDoWork(object sender, DoWorkEventArgs e)
+        {
+            ExtractMailboxes();
+        }
+
+        /// <summary>
+        /// The run stops before the next document, and Exec stops waiting on the optimiser.
+        /// </summary>
+        private void OnStopClick(object sender, EventArgs e)
+        {
+            stopRequested = true;
+            cAbort = true;
+        }
+
+        /// <summary>
+        /// Shows which document, and which page when TotalFrames is above 0, is being converted.
+        /// selectedIndex keeps the document's number for Regenerate PDF.
+        /// </summary>
+        private void UpdateProgress(int Total, int TotalFrames)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ProgressHandler(this.UpdateProgress), new object[] { Total, TotalFrames });
+                return;
+            }
+            selectedIndex = Total;
+            progressBar.Maximum = Math.Max(srcMboxFiles.Count, Total);
+            progressBar.Value = Total;
+            string text = "Document " + Total + " of " + progressBar.Maximum;
+            if (TotalFrames > 0)
+                text += ", page " + TotalFrames;
+            progressLabel.Text = text;
+        }
+
+        private void RunBackgroundOperation(string title, string command, bool checkOutput)
+        {
+            WriteLog(title + command);
+            Exec(Properties.Settings.Default.converter_path, command, checkOutput);
+        }
+
+        private void WriteLog(string line)
+        {
+            if (line != null)
+                File.AppendAllText(Path.Combine(Path.GetTempPath(), "DJVUMigrator.log"), line + Environment.NewLine);
+        }
+
+        /// <summary>Removes the fixed temp files that ReadFolderStructure leaves.</summary>
+        private void DeleteContentsofFolder()
+        {
+            foreach (string file in Directory.GetFiles(Path.GetTempPath(), "tempFile.*"))
+                File.Delete(file);
+        }
+
+        /// <summary>Makes the PDF of one document of the last run again, in the destination.</summary>
+        private void DoWorkPDF(int index)
+        {
+            if (index >= 0 && index < srcMboxFiles.Count)
+                ReadFolderStructure(index, 0, destinationTextBox.Text, srcMboxFiles[index]);
+        }
+    }
+}
