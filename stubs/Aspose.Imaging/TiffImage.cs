@@ -33,7 +33,6 @@ namespace Aspose.Imaging.FileFormats.Tiff
         {
             pages.SelectActiveFrame(FrameDimension.Page, index);
             Bitmap page = new Bitmap(pages.Width, pages.Height, PixelFormat.Format24bppRgb);
-            page.SetResolution(pages.HorizontalResolution, pages.VerticalResolution);
             using (Graphics graphics = Graphics.FromImage(page))
             {
                 graphics.Clear(Color.White);
