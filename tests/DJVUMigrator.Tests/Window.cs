@@ -42,13 +42,18 @@ namespace DJVUMigrator.Tests
             Get<Button>(button).PerformClick();
         }
 
-        /// <summary>Pumps the window's messages until the named background worker is done.</summary>
-        public void WaitFor(string worker)
+        /// <summary>
+        /// Pumps the window's messages until the named background worker is done, calling
+        /// meanwhile, when given, after each round.
+        /// </summary>
+        public void WaitFor(string worker, Action meanwhile = null)
         {
             BackgroundWorker background = Get<BackgroundWorker>(worker);
             do
             {
                 Application.DoEvents();
+                if (meanwhile != null)
+                    meanwhile();
                 Thread.Sleep(10);
             }
             while (background.IsBusy);
