@@ -198,7 +198,6 @@ namespace DJVUMigrator
                             
                         }
 
-                        openFileDialog.FileName = fileNames[0];
                         this.selectedPath = openFileDialog.FileName;
 
                         UpdateTreeView();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -64,7 +65,7 @@ namespace DJVUMigrator.Tests
         }
 
         [Fact]
-        public void BrowseThenStartListsTheChosenFiles()
+        public void BrowseThenStartListsTheChosenFilesAndProcessConvertsThem()
         {
             string source = Library();
             File.Copy(Files.Book, Path.Combine(source, "third.djvu"));
@@ -81,6 +82,16 @@ namespace DJVUMigrator.Tests
                     window.WaitFor("fillTreeWorker");
                 }
                 Assert.Equal(new[] { Environment.MachineName, "  " + source, "    book [2 Pages]", "    third [2 Pages]" }, Lines(window.Get<TreeView>("fileTreeView").Nodes));
+
+                // Process converts the chosen files.
+                string destination = Files.NewFolder("converted");
+                window.Get<TextBox>("destinationTextBox").Text = destination;
+                using (new Dialogs("OK"))
+                {
+                    window.Click("processButton");
+                    window.WaitFor("conversionWorker");
+                }
+                Assert.Equal(new[] { "book.pdf", "third.pdf" }, Directory.GetFiles(Path.Combine(destination, "library")).Select(Path.GetFileName).OrderBy(n => n));
             }
         }
 
