@@ -1,9 +1,10 @@
 #!/bin/bash
 # Builds DJVUMigrator and starts it under Mono from the exe's folder, with the stand-ins in
-# stubs/ on PATH. Where there is no display, run it as: xvfb-run -a bash run.sh
+# stubs/ on PATH. Where there is no display, it runs itself under Xvfb.
 set -e
 cd "$(dirname "$0")"
 bash install.sh
+[ -n "$DISPLAY" ] || exec xvfb-run -a bash "$PWD/$(basename "$0")" "$@"
 dotnet build src/DJVUMigrator.csproj -nologo -v q
 export PATH="$PWD/stubs:$PATH"
 cd src/bin/Debug/net48
