@@ -113,7 +113,7 @@ namespace DJVUMigrator.Tests
         private static string Part(string package, string name)
         {
             using (ZipArchive zip = ZipFile.OpenRead(package))
-            using (StreamReader reader = new StreamReader(zip.Entries.First(e => e.FullName.EndsWith(name.Substring(name.LastIndexOf('/') + 1)) && e.FullName.StartsWith(name.Substring(0, name.IndexOf('/')))).Open()))
+            using (StreamReader reader = new StreamReader(zip.GetEntry(name).Open()))
                 return reader.ReadToEnd();
         }
     }
