@@ -26,11 +26,11 @@ namespace DJVUMigrator
                     var intStart = strContent.IndexOf("<BOX_ID>");
                     if (intStart >= 0)
                     {
-                        var intEnd = strContent.IndexOf("</BOX_ID>", intStart + 14);
-                        if (intEnd > intStart && (intEnd - intStart - 14) > 0)
+                        var intEnd = strContent.IndexOf("</BOX_ID>", intStart + 8);
+                        if (intEnd > intStart && (intEnd - intStart - 8) > 0)
                         {
-                            strBoxID = (strContent.Substring(intStart + 14, intEnd - intStart - 14)).Trim();
-                            strContent = strContent.Substring(intEnd + 7);
+                            strBoxID = (strContent.Substring(intStart + 8, intEnd - intStart - 8)).Trim();
+                            strContent = strContent.Substring(intEnd + 9);
                         }
                     }
                 }
@@ -57,16 +57,19 @@ namespace DJVUMigrator
             try
             {
                 var newProcess = Process.Start(Info);
+                // Standard output is drained in the background, so a talkative program never
+                // blocks on a full pipe.
+                newProcess.BeginOutputReadLine();
                 if (CheckOutput)
                 {
-                    // Error output is read line by line so each line reaches the log while the
-                    // converter is still running.
+                    // Error output is read line by line, until the converter closes it, so each
+                    // line reaches the log while the converter is still running.
                     strRead = newProcess.StandardError;
                     while (true)
                     {
                         strOutput = strRead.ReadLine();
                         WriteLog(strOutput);
-                        if (newProcess.HasExited)
+                        if (strOutput == null)
                         {
                             break;
                         }
@@ -79,9 +82,9 @@ namespace DJVUMigrator
                 }
                 else
                 {
-                    newProcess.WaitForExit();
                     strRead = newProcess.StandardError;
                     strOutput = strRead.ReadToEnd();
+                    newProcess.WaitForExit();
                 }
                 
                 newProcess.Close();

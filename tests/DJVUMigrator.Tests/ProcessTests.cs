@@ -129,6 +129,33 @@ namespace DJVUMigrator.Tests
         }
 
         [Fact]
+        public void TheOptimiserIsReadToTheEndOfItsOutput()
+        {
+            // Fills the pipe of standard output, ends, and leaves its error lines to a child.
+            string converter = Path.Combine(Files.NewFolder("bin"), "converter");
+            File.WriteAllText(converter, "#!/bin/sh\nyes | head -c 300000\n(sleep 1; printf 'first\\nsecond\\nlast\\n') >&2 &\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + converter).WaitForExit();
+            string log = Path.Combine(Path.GetTempPath(), "DJVUMigrator.log");
+            File.Delete(log);
+            Properties.Settings.Default["converter_path"] = converter;
+            try
+            {
+                using (Window window = new Window())
+                {
+                    window.Get<TextBox>("destinationTextBox").Text = destination;
+                    window.Get<CheckBox>("cbxOptimiseFileSize").Checked = true;
+                    System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+                    Process(window, 0, () => Assert.True(clock.Elapsed.TotalSeconds < 30, "the optimiser's output was never read"));
+                }
+            }
+            finally
+            {
+                Properties.Settings.Default["converter_path"] = "converter";
+            }
+            Assert.Equal(2, File.ReadAllLines(log).Count(l => l == "last"));
+        }
+
+        [Fact]
         public void WebOptimizationMarksEveryPageImage()
         {
             using (Window window = new Window())
