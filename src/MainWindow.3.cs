@@ -245,7 +245,7 @@ namespace DJVUMigrator
                             strtmp = destinationTextBox.Text;
                         }
 
-                        string strDestDirName = srcMboxFiles[intCnt].ToString().Substring(strBaseDirLength + 1);
+                        string strDestDirName = srcMboxFiles[intCnt].ToString().Substring(strBaseDirLength).TrimStart(System.IO.Path.DirectorySeparatorChar);
                         intMod4Val = strSourceDirectory.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (intMod4Val != -1)
                         {

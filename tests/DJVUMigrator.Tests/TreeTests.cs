@@ -95,6 +95,29 @@ namespace DJVUMigrator.Tests
             }
         }
 
+        [Fact]
+        public void ProcessAfterBrowseKeepsTheFolderThatFollowsTheBase()
+        {
+            // Without Start the base is the path up to an "R.F." folder, which ends in a separator.
+            string source = Files.NewFolder("R.F.");
+            File.Copy(Files.Book, Path.Combine(source, "book.djvu"));
+            string destination = Files.NewFolder("converted");
+            using (Window window = new Window())
+            {
+                OpenFileDialog dialog = window.Get<OpenFileDialog>("openFileDialog");
+                dialog.InitialDirectory = source;
+                Choose(dialog, "book.djvu");
+                window.Click("browseButton");
+                window.Get<TextBox>("destinationTextBox").Text = destination;
+                using (new Dialogs("OK"))
+                {
+                    window.Click("processButton");
+                    window.WaitFor("conversionWorker");
+                }
+            }
+            Assert.True(File.Exists(Path.Combine(destination, "R.F.", "book.pdf")));
+        }
+
         /// <summary>Types the names into the file dialog once it shows, and presses its Open button.</summary>
         private static void Choose(OpenFileDialog dialog, string names)
         {
