@@ -122,7 +122,7 @@ namespace DJVUMigrator
                     this.fileTreeView.Invoke(new Add(this.Add1), new object[] { local, strSourceDirectory, 2, 2 });
                     TreeNode Node = this.currentNode;
                     
-                    ScanDirectory(sourceDirectoryTextBox.Text, Node);
+                    ScanDirectory(strSourceDirectory, Node);
                     UpdateTreeView();   
                 }
                 else
@@ -181,6 +181,7 @@ namespace DJVUMigrator
 
                                     Aspose.Imaging.FileFormats.Djvu.DjvuPage[] page = image.Pages;
                                     int pageLength = page.Length;
+                                    image.Dispose();
 
                                     if (pageLength > 0)
                                     {
@@ -410,6 +411,7 @@ namespace DJVUMigrator
 
                             Aspose.Imaging.FileFormats.Djvu.DjvuPage[] page = image.Pages;
                             int pageLength = page.Length;
+                            image.Dispose();
 
                             if (pageLength > 0)
                             {
