@@ -14,6 +14,7 @@ namespace DJVUMigrator.Tests
     {
         private readonly string source = Files.NewFolder("library");
         private readonly string destination = Files.NewFolder("converted");
+        private static readonly string Log = Path.Combine(Path.GetTempPath(), "DJVUMigrator.log");
 
         public ProcessTests()
         {
@@ -111,8 +112,7 @@ namespace DJVUMigrator.Tests
         [Fact]
         public void TheOptimiserMakesThePdfAndItsLinesAreLogged()
         {
-            string log = Path.Combine(Path.GetTempPath(), "DJVUMigrator.log");
-            File.Delete(log);
+            File.Delete(Log);
             using (Window window = new Window())
             {
                 window.Get<TextBox>("destinationTextBox").Text = destination;
@@ -122,7 +122,7 @@ namespace DJVUMigrator.Tests
             }
             string pdf = Path.Combine(destination, "library", "book.pdf");
             Assert.Equal(2, Pages(pdf));
-            string[] lines = File.ReadAllLines(log);
+            string[] lines = File.ReadAllLines(Log);
             Assert.Contains("BackGround Operation Command =  -z=1 -y=0.5 -v=8 image -f 5 -s 100 -d=50 -m=0 -o=" + Path.Combine(source, "book.djvu") + " " + pdf, lines);
             // ddjvu's last line for each document.
             Assert.Equal(2, lines.Count(l => l == "Converting temporary TIFF to PDF."));
@@ -135,8 +135,7 @@ namespace DJVUMigrator.Tests
             string converter = Path.Combine(Files.NewFolder("bin"), "converter");
             File.WriteAllText(converter, "#!/bin/sh\nyes | head -c 300000\n(sleep 1; printf 'first\\nsecond\\nlast\\n') >&2 &\n");
             System.Diagnostics.Process.Start("chmod", "+x " + converter).WaitForExit();
-            string log = Path.Combine(Path.GetTempPath(), "DJVUMigrator.log");
-            File.Delete(log);
+            File.Delete(Log);
             Properties.Settings.Default["converter_path"] = converter;
             try
             {
@@ -152,7 +151,7 @@ namespace DJVUMigrator.Tests
             {
                 Properties.Settings.Default["converter_path"] = "converter";
             }
-            Assert.Equal(2, File.ReadAllLines(log).Count(l => l == "last"));
+            Assert.Equal(2, File.ReadAllLines(Log).Count(l => l == "last"));
         }
 
         [Fact]
