@@ -299,12 +299,14 @@ namespace DJVUMigrator
                 string string_path_dest_dir = this.destinationTextBox.Text;
                 DeleteContentsofFolder();
 
-                System.Windows.Forms.DialogResult result1 = TopMostMessageBox.Show(strMsg, this.appTitle);
+                // The boxes open on the UI thread, since a modal box disables the other windows
+                // from the thread that shows it.
+                System.Windows.Forms.DialogResult result1 = (System.Windows.Forms.DialogResult)this.Invoke(new Func<string, string, System.Windows.Forms.DialogResult>(TopMostMessageBox.Show), strMsg, this.appTitle);
 
                 if (this.addWatermark == true)
                 {
                     strMsg = "";
-                    System.Windows.Forms.DialogResult result2 = TopMostMessageBox.Show(strMsg, this.appTitle);
+                    System.Windows.Forms.DialogResult result2 = (System.Windows.Forms.DialogResult)this.Invoke(new Func<string, string, System.Windows.Forms.DialogResult>(TopMostMessageBox.Show), strMsg, this.appTitle);
                 }
                 // Explorer opens only if the destination still exists. The path is quoted so
                 // spaces survive.

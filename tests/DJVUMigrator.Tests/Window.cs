@@ -18,6 +18,8 @@ namespace DJVUMigrator.Tests
 
         public Window()
         {
+            // A control touched from another thread throws, as on Windows, instead of racing.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Form.Show();
             Application.DoEvents();
         }
