@@ -148,10 +148,10 @@ namespace DJVUMigrator
         }
 
         /// <summary>
-        /// Each path in srcMboxFiles gets its destination folder rebuilt and is then passed to
-        /// ReadFolderStructure. A failure on one file is swallowed and the loop continues.
+        /// Each path in documentFiles gets its destination folder rebuilt and is then passed to
+        /// ConvertDocument. A failure on one file is swallowed and the loop continues.
         /// </summary>
-        private void ExtractMailboxes()
+        private void ConvertDocuments()
         {
             try
             {
@@ -174,7 +174,7 @@ namespace DJVUMigrator
                 int intMod4Val = 0;
                 // stopRequested is checked before each file, so a stop takes effect between files,
                 // never partway through one.
-                for (int intCnt = 0; intCnt < this.srcMboxFiles.Count; intCnt++)
+                for (int intCnt = 0; intCnt < this.documentFiles.Count; intCnt++)
                 {
                     try
                     {
@@ -188,16 +188,15 @@ namespace DJVUMigrator
                             // "C:\Scans\a.djvu".
                             if (this.outputPrefix.Length == 0)
                             {
-                                int rf = srcMboxFiles[intCnt].ToString().IndexOf("R.F.", 3);
+                                int rf = documentFiles[intCnt].IndexOf("R.F.", 3);
                                 if (rf != -1)
                                 {
-                                    string subdir = srcMboxFiles[intCnt].ToString().Substring(0, rf);
-                                    strSourceDirectory = subdir;
+                                    strSourceDirectory = documentFiles[intCnt].Substring(0, rf);
                                     strBaseDirLength = strSourceDirectory.Length;
                                 }
                                 else
                                 {
-                                    strSourceDirectory = srcMboxFiles[intCnt].ToString().Substring(0, 3);
+                                    strSourceDirectory = documentFiles[intCnt].Substring(0, 3);
                                     strBaseDirLength = strSourceDirectory.Length;
                                 }
                             }
@@ -209,10 +208,10 @@ namespace DJVUMigrator
                         string strTmpFileName = string.Empty;
                         // The bare file name goes to currentFileName. strTmpFileName drops only
                         // the last extension, e.g. "scan.01.tif" becomes "scan.01".
-                        intMod4Val = srcMboxFiles[intCnt].ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        intMod4Val = documentFiles[intCnt].LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (intMod4Val != -1)
                         {
-                            strTmpFileName = srcMboxFiles[intCnt].ToString().Substring(intMod4Val + 1);
+                            strTmpFileName = documentFiles[intCnt].Substring(intMod4Val + 1);
                             currentFileName = strTmpFileName;
                             intMod4Val = strTmpFileName.ToString().LastIndexOf('.');
                             if (intMod4Val != -1)
@@ -245,7 +244,7 @@ namespace DJVUMigrator
                             strtmp = destinationTextBox.Text;
                         }
 
-                        string strDestDirName = srcMboxFiles[intCnt].ToString().Substring(strBaseDirLength).TrimStart(System.IO.Path.DirectorySeparatorChar);
+                        string strDestDirName = documentFiles[intCnt].Substring(strBaseDirLength).TrimStart(System.IO.Path.DirectorySeparatorChar);
                         intMod4Val = strSourceDirectory.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (intMod4Val != -1)
                         {
@@ -278,7 +277,7 @@ namespace DJVUMigrator
                         
                         try
                         {
-                            ReadFolderStructure(intCnt, this.ExportMode, strtmp, srcMboxFiles[intCnt].ToString());
+                            ConvertDocument(intCnt, this.ExportMode, strtmp, documentFiles[intCnt]);
                         }
                         catch
                         {

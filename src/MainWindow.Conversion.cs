@@ -18,7 +18,7 @@ namespace DJVUMigrator
        /// in the batch. Any failure ends work on this document without a message, because the outer
        /// catch swallows it.
        /// </summary>
-       public void ReadFolderStructure(int num, int iSavingType, string folderPath, string strTreeFolderClicked)
+       public void ConvertDocument(int num, int iSavingType, string folderPath, string strDocumentPath)
        {
            // Everything below is guarded by this try. A failed load, save or conversion stops only
            // the current document, and any intermediate file already written stays on disk.
@@ -31,7 +31,7 @@ namespace DJVUMigrator
 
                //-------------Code To Convert----------------
 
-               string strSplitDjvuFolderPath = strTreeFolderClicked;
+               string strSplitDjvuFolderPath = strDocumentPath;
 
                try
                {

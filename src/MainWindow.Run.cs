@@ -20,7 +20,7 @@ namespace DJVUMigrator
         private string currentFileName = string.Empty;
         private string selectedPath = string.Empty;
         private string appTitle = Txt.cTitle_Message;
-        private List<string> srcMboxFiles = new List<string>();
+        private List<string> documentFiles = new List<string>();
         private TreeNode rootNode;
         private TreeNode currentNode;
         private SautinSoft.PdfFocus pdfFocus;
@@ -74,15 +74,15 @@ namespace DJVUMigrator
         }
 
         /// <summary>
-        /// Collects the documents to convert and the chosen options, then runs ExtractMailboxes
+        /// Collects the documents to convert and the chosen options, then runs ConvertDocuments
         /// on the conversion worker. The outputs mirror the source folder under the destination.
         /// </summary>
         private void RunConversion()
         {
             if (fileSelectionMode == true)
-                srcMboxFiles = new List<string>(openFileDialog.FileNames);
+                documentFiles = new List<string>(openFileDialog.FileNames);
             else
-                srcMboxFiles = GetCheckedFilePaths(fileTreeView.Nodes);
+                documentFiles = GetCheckedFilePaths(fileTreeView.Nodes);
             outputPrefix = strSourceDirectory;
             ExportMode = formatComboBox.SelectedIndex;
             bl_optimiseFileSize = webOptimizationCheckBox.Checked;
@@ -94,7 +94,7 @@ namespace DJVUMigrator
 
         private void OnConversionDoWork(object sender, DoWorkEventArgs e)
         {
-            ExtractMailboxes();
+            ConvertDocuments();
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace DJVUMigrator
                 return;
             }
             selectedIndex = Total;
-            progressBar.Maximum = Math.Max(srcMboxFiles.Count, Total);
+            progressBar.Maximum = Math.Max(documentFiles.Count, Total);
             progressBar.Value = Total;
             string text = "Document " + Total + " of " + progressBar.Maximum;
             if (TotalFrames > 0)
@@ -138,7 +138,7 @@ namespace DJVUMigrator
                 File.AppendAllText(Path.Combine(Path.GetTempPath(), "DJVUMigrator.log"), line + Environment.NewLine);
         }
 
-        /// <summary>Removes the fixed temp files that ReadFolderStructure leaves.</summary>
+        /// <summary>Removes the fixed temp files that ConvertDocument leaves.</summary>
         private void DeleteContentsofFolder()
         {
             foreach (string file in Directory.GetFiles(Path.GetTempPath(), "tempFile.*"))
@@ -148,8 +148,8 @@ namespace DJVUMigrator
         /// <summary>Makes the PDF of one document of the last run again, in the destination.</summary>
         private void DoWorkPDF(int index)
         {
-            if (index >= 0 && index < srcMboxFiles.Count)
-                ReadFolderStructure(index, 0, destinationTextBox.Text, srcMboxFiles[index]);
+            if (index >= 0 && index < documentFiles.Count)
+                ConvertDocument(index, 0, destinationTextBox.Text, documentFiles[index]);
         }
     }
 }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DJVUMigrator.Tests
 {
-    /// <summary>ReadFolderStructure, one output format after another, on the test DjVu.</summary>
+    /// <summary>ConvertDocument, one output format after another, on the test DjVu.</summary>
     public class ConversionTests
     {
         private static string Convert(int type)
@@ -19,7 +19,7 @@ namespace DJVUMigrator.Tests
                 window.Set("ExportMode", type);
                 if (type >= 1 && type <= 4)
                     window.Set("pdfFocus", new SautinSoft.PdfFocus());
-                window.Form.ReadFolderStructure(0, type, output, Files.Book);
+                window.Form.ConvertDocument(0, type, output, Files.Book);
             }
             return output;
         }
