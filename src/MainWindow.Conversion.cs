@@ -142,10 +142,10 @@ namespace DJVUMigrator
                    }
 
 
-                   // This post-processing depends on bl_optimiseFileSize, not on the checkbox
+                   // This post-processing depends on webOptimization, not on the checkbox
                    // tested above, so each can be on without the other. It only runs if the PDF
                    // was actually produced.
-                   if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
+                   if ((System.IO.File.Exists(filename)) && (webOptimization))
                    {
                        // GetTempPath already ends with a separator, so the added backslash gives a
                        // doubled separator, which Windows path handling accepts.
@@ -224,7 +224,7 @@ namespace DJVUMigrator
 
                    // Post-processing runs before the Word conversion, so the .docx is made from
                    // the processed PDF.
-                   if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
+                   if ((System.IO.File.Exists(filename)) && (webOptimization))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
                        tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
@@ -306,7 +306,7 @@ namespace DJVUMigrator
                    }
 
 
-                   if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
+                   if ((System.IO.File.Exists(filename)) && (webOptimization))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
                        tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
@@ -383,7 +383,7 @@ namespace DJVUMigrator
                    }
 
 
-                   if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
+                   if ((System.IO.File.Exists(filename)) && (webOptimization))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
                        tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
@@ -464,7 +464,7 @@ namespace DJVUMigrator
                    }
 
 
-                   if ((System.IO.File.Exists(filename)) && (bl_optimiseFileSize))
+                   if ((System.IO.File.Exists(filename)) && (webOptimization))
                    {
                        string tempLocation = System.IO.Path.GetTempPath();
                        tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.pdf";
@@ -566,7 +566,7 @@ namespace DJVUMigrator
 
                            // Each page is post-processed right after it is saved, through a fixed
                            // temp file, replacing the page only if the temp file was produced.
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
+                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.jpg";
@@ -659,7 +659,7 @@ namespace DJVUMigrator
                            index++;
 
 
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
+                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.gif";
@@ -753,7 +753,7 @@ namespace DJVUMigrator
                            index++;
 
 
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
+                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.bmp";
@@ -851,7 +851,7 @@ namespace DJVUMigrator
                            index++;
 
 
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (bl_optimiseFileSize))
+                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.png";
@@ -996,7 +996,7 @@ namespace DJVUMigrator
 
                            // Post-processing is applied to the per-page TIFF before the PSD is
                            // made, so its result carries into the PSD.
-                           if ((System.IO.File.Exists(filenameTiffFormat4)) && (bl_optimiseFileSize))
+                           if ((System.IO.File.Exists(filenameTiffFormat4)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.tiff";

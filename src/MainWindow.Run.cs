@@ -8,7 +8,7 @@ namespace DJVUMigrator
 {
     public partial class MainWindow : Form
     {
-        private bool bl_optimiseFileSize;
+        private bool webOptimization;
         private bool addWatermark;
         private bool stopRequested;
         private bool fileSelectionMode;
@@ -85,7 +85,7 @@ namespace DJVUMigrator
                 documentFiles = GetCheckedFilePaths(fileTreeView.Nodes);
             outputPrefix = strSourceDirectory;
             ExportMode = formatComboBox.SelectedIndex;
-            bl_optimiseFileSize = webOptimizationCheckBox.Checked;
+            webOptimization = webOptimizationCheckBox.Checked;
             addWatermark = watermarkCheckBox.Checked;
             stopRequested = false;
             cAbort = false;
