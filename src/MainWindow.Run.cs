@@ -41,16 +41,16 @@ namespace DJVUMigrator
         }
 
         /// <summary>
-        /// Adds a node under treeNodes, or at the root when it is null, and leaves it in
+        /// Adds a node under parent, or at the root when it is null, and leaves it in
         /// currentNode. FillTree and ScanDirectory call it through Invoke.
         /// </summary>
-        public void Add1(TreeNode treeNodes, string strSource, int iImage, int yImage)
+        public void AddNode(TreeNode parent, string text, int image, int selectedImage)
         {
-            TreeNode node = new TreeNode(strSource, iImage, yImage);
-            if (treeNodes == null)
+            TreeNode node = new TreeNode(text, image, selectedImage);
+            if (parent == null)
                 fileTreeView.Nodes.Add(node);
             else
-                treeNodes.Nodes.Add(node);
+                parent.Nodes.Add(node);
             currentNode = node;
         }
 

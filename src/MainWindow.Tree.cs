@@ -67,10 +67,10 @@ namespace DJVUMigrator
     {
         #region Form Events.
         /// <summary>
-        /// Matches Add1. The object[] passed to Invoke must keep this order: parent node, text,
+        /// Matches AddNode. The object[] passed to Invoke must keep this order: parent node, text,
         /// image index, selected image index.
         /// </summary>
-        public delegate void Add(TreeNode treeNodes, string strSource, int iImage, int yImage);
+        public delegate void AddNodeHandler(TreeNode parent, string text, int image, int selectedImage);
 
         public static class TopMostMessageBox
         {
@@ -117,9 +117,9 @@ namespace DJVUMigrator
             {
                 if (fileSelectionMode == false)
                 {
-                    this.fileTreeView.Invoke(new Add(this.Add1), new object[] { null, System.Environment.MachineName, 0, 0 });
-                    TreeNode local = this.currentNode;
-                    this.fileTreeView.Invoke(new Add(this.Add1), new object[] { local, strSourceDirectory, 2, 2 });
+                    this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { null, System.Environment.MachineName, 0, 0 });
+                    TreeNode machineNode = this.currentNode;
+                    this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { machineNode, strSourceDirectory, 2, 2 });
                     TreeNode Node = this.currentNode;
                     
                     ScanDirectory(strSourceDirectory, Node);
@@ -142,9 +142,9 @@ namespace DJVUMigrator
                         {
                             dirname = fileNames[0].ToString().Substring(0, slash + 1);
                             strSourceDirectory = fileNames[0].ToString().Substring(0, slash);
-                            this.fileTreeView.Invoke(new Add(this.Add1), new object[] { null, System.Environment.MachineName, 0, 0 });
+                            this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { null, System.Environment.MachineName, 0, 0 });
                             TreeNode driveNode = this.currentNode;
-                            this.fileTreeView.Invoke(new Add(this.Add1), new object[] { driveNode, strSourceDirectory, 2, 2 });
+                            this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { driveNode, strSourceDirectory, 2, 2 });
                             TreeNode Node = this.currentNode;
                             
                             
@@ -193,7 +193,7 @@ namespace DJVUMigrator
                                 {
                                 }
 
-                                this.fileTreeView.Invoke(new Add(this.Add1), new object[] { Node, strProcess, 25, 25 });
+                                this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { Node, strProcess, 25, 25 });
                             }
 
                             
@@ -423,7 +423,7 @@ namespace DJVUMigrator
                         {
                         }
                         
-                        this.fileTreeView.Invoke(new Add(this.Add1), new object[] { treeNode, strProcess, 25, 25 });
+                        this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { treeNode, strProcess, 25, 25 });
                     }
                 }
 
@@ -477,7 +477,7 @@ namespace DJVUMigrator
 
                             if (boolYes == true)
                             {
-                                this.fileTreeView.Invoke(new Add(this.Add1), new object[] { treeNode, curFolderName, 2, 2 });
+                                this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { treeNode, curFolderName, 2, 2 });
                                 TreeNode Node = this.currentNode;
                                 
                                 ScanDirectory(AppDirName, Node);
