@@ -170,8 +170,8 @@ namespace DJVUMigrator
                 }
 
                 String strMsg ;
-                int strBaseDirLength = strSourceDirectory.Length;
-                int intMod4Val = 0;
+                int intBaseDirLength = strSourceDirectory.Length;
+                int intIndex = 0;
                 // stopRequested is checked before each file, so a stop takes effect between files,
                 // never partway through one.
                 for (int intCnt = 0; intCnt < this.documentFiles.Count; intCnt++)
@@ -192,12 +192,12 @@ namespace DJVUMigrator
                                 if (rf != -1)
                                 {
                                     strSourceDirectory = documentFiles[intCnt].Substring(0, rf);
-                                    strBaseDirLength = strSourceDirectory.Length;
+                                    intBaseDirLength = strSourceDirectory.Length;
                                 }
                                 else
                                 {
                                     strSourceDirectory = documentFiles[intCnt].Substring(0, 3);
-                                    strBaseDirLength = strSourceDirectory.Length;
+                                    intBaseDirLength = strSourceDirectory.Length;
                                 }
                             }
                         }
@@ -208,14 +208,14 @@ namespace DJVUMigrator
                         string strTmpFileName = string.Empty;
                         // The bare file name goes to currentFileName. strTmpFileName drops only
                         // the last extension, e.g. "scan.01.tif" becomes "scan.01".
-                        intMod4Val = documentFiles[intCnt].LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-                        if (intMod4Val != -1)
+                        intIndex = documentFiles[intCnt].LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        if (intIndex != -1)
                         {
-                            strTmpFileName = documentFiles[intCnt].Substring(intMod4Val + 1);
+                            strTmpFileName = documentFiles[intCnt].Substring(intIndex + 1);
                             currentFileName = strTmpFileName;
-                            intMod4Val = strTmpFileName.ToString().LastIndexOf('.');
-                            if (intMod4Val != -1)
-                                strTmpFileName = strTmpFileName.ToString().Substring(0, intMod4Val);
+                            intIndex = strTmpFileName.LastIndexOf('.');
+                            if (intIndex != -1)
+                                strTmpFileName = strTmpFileName.Substring(0, intIndex);
                         }
 
                         String strtmp = string.Empty;
@@ -223,10 +223,10 @@ namespace DJVUMigrator
                         // The last segment of the base directory becomes a subfolder of the
                         // destination. If the base has no backslash, output goes straight into the
                         // destination.
-                        intMod4Val = strSourceDirectory.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-                        if (intMod4Val != -1)
+                        intIndex = strSourceDirectory.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        if (intIndex != -1)
                         {
-                            strStripDir = strSourceDirectory.ToString().Substring(intMod4Val + 1);
+                            strStripDir = strSourceDirectory.Substring(intIndex + 1);
                             strtmp = strStripDir;
                             try
                             {
@@ -244,21 +244,21 @@ namespace DJVUMigrator
                             strtmp = destinationTextBox.Text;
                         }
 
-                        string strDestDirName = documentFiles[intCnt].Substring(strBaseDirLength).TrimStart(System.IO.Path.DirectorySeparatorChar);
-                        intMod4Val = strSourceDirectory.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
-                        if (intMod4Val != -1)
+                        string strDestDirName = documentFiles[intCnt].Substring(intBaseDirLength).TrimStart(System.IO.Path.DirectorySeparatorChar);
+                        intIndex = strSourceDirectory.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        if (intIndex != -1)
                         {
 
                             // This walks the relative path one folder segment at a time. Each
                             // segment is appended to strtmp and created if absent, until only the
                             // file name is left, so strtmp ends as the output folder. It only runs
                             // when the base directory contains a backslash.
-                            while (intMod4Val != -1)
+                            while (intIndex != -1)
                             {
-                                intMod4Val = strDestDirName.IndexOf(System.IO.Path.DirectorySeparatorChar);
-                                if (intMod4Val != -1)
+                                intIndex = strDestDirName.IndexOf(System.IO.Path.DirectorySeparatorChar);
+                                if (intIndex != -1)
                                 {
-                                    string FolderName = strDestDirName.Substring(0, intMod4Val);
+                                    string FolderName = strDestDirName.Substring(0, intIndex);
                                     if (!Directory.Exists(strtmp + System.IO.Path.DirectorySeparatorChar + FolderName))
                                     {
                                         strtmp = strtmp + System.IO.Path.DirectorySeparatorChar + FolderName;
@@ -266,7 +266,7 @@ namespace DJVUMigrator
                                     }
                                     else
                                         strtmp = strtmp + System.IO.Path.DirectorySeparatorChar + FolderName;
-                                    strDestDirName = strDestDirName.Remove(0, intMod4Val + 1);
+                                    strDestDirName = strDestDirName.Remove(0, intIndex + 1);
                                 }
                                 else
                                 {
