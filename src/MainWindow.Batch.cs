@@ -323,7 +323,7 @@ namespace DJVUMigrator
         #endregion methods
 
         #region eventsprocessing's
-        private void OnRemoveSelectedClick(object sender, System.EventArgs e)
+        private void OnRegeneratePdfClick(object sender, System.EventArgs e)
         {
             string msg1 = String.Format("Do you want to generate PDF files with these null Pages again?");
             MessageBoxButtons buttons1 = MessageBoxButtons.YesNo;
@@ -405,7 +405,7 @@ namespace DJVUMigrator
 
         #endregion
 
-        #region unnecessary_Designer_code
+        #region Designer code
 
         protected override void Dispose(bool disposing)
         {

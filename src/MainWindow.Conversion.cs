@@ -24,12 +24,7 @@ namespace DJVUMigrator
            // the current document, and any intermediate file already written stays on disk.
            try
            {
-               //-----Background thread Report on progress----------
                UpdateProgress((num + 1), -1);
-
-               //------------------End------------------------------
-
-               //-------------Code To Convert----------------
 
                string strSplitDjvuFolderPath = strDocumentPath;
 
@@ -778,7 +773,6 @@ namespace DJVUMigrator
                    System.IO.File.Delete(filenameTemp);
 
                }
-               //----------------------- insert for png file imaging --------------------------------
                else if (iSavingType == 8)
                {
                    string filenameTemp = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @".tiff";
@@ -1046,11 +1040,6 @@ namespace DJVUMigrator
            catch
            {
            }
-
-
-
-           //---------------------------End Here------------------------------
-
        }
 
     }

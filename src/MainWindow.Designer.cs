@@ -339,7 +339,7 @@ namespace DJVUMigrator
             this.regenerateButton.Size = new System.Drawing.Size(115, 28);
             this.regenerateButton.TabIndex = 19;
             this.regenerateButton.Text = "Regenerate PDF";
-            this.regenerateButton.Click += new System.EventHandler(this.OnRemoveSelectedClick);
+            this.regenerateButton.Click += new System.EventHandler(this.OnRegeneratePdfClick);
             // 
             // helpLinkLabel
             // 
