@@ -648,13 +648,13 @@ namespace DJVUMigrator
                        {
                            UpdateProgress(num + 1, index + 1);
 
-                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".gif";
+                           string filenameGifNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".gif";
                            // Each frame is saved with default GIF options, one file per page.
-                           source_frame.Save(filenameJpgNew, new Aspose.Imaging.ImageOptions.GifOptions());
+                           source_frame.Save(filenameGifNew, new Aspose.Imaging.ImageOptions.GifOptions());
                            index++;
 
 
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
+                           if ((System.IO.File.Exists(filenameGifNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.gif";
@@ -662,11 +662,11 @@ namespace DJVUMigrator
                                    System.IO.File.Delete(tempLocation);
                                // Uses the GIF temp file and format argument 1, so it never reuses
                                // the JPEG temp file.
-                               AddWatermark(filenameJpgNew, @"Web Optimization", tempLocation, 1);
+                               AddWatermark(filenameGifNew, @"Web Optimization", tempLocation, 1);
                                if (System.IO.File.Exists(tempLocation))
                                {
-                                   System.IO.File.Delete(filenameJpgNew);
-                                   System.IO.File.Copy(tempLocation, filenameJpgNew, true);
+                                   System.IO.File.Delete(filenameGifNew);
+                                   System.IO.File.Copy(tempLocation, filenameGifNew, true);
                                }
                            }
 
@@ -740,26 +740,26 @@ namespace DJVUMigrator
                            UpdateProgress(num + 1, index + 1);
 
                            Aspose.Imaging.ImageOptions.BmpOptions objBMPOptions = new BmpOptions();
-                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".bmp";
+                           string filenameBmpNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".bmp";
                            // Forces 24 bits per pixel, so each page is stored as full-colour BMP
                            // even though the frames come from a bilevel TIFF.
                            objBMPOptions.BitsPerPixel = 24;
-                           source_frame.Save(filenameJpgNew, objBMPOptions);
+                           source_frame.Save(filenameBmpNew, objBMPOptions);
                            index++;
 
 
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
+                           if ((System.IO.File.Exists(filenameBmpNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.bmp";
 
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
-                               AddWatermark(filenameJpgNew, @"Web Optimization", tempLocation, 2);
+                               AddWatermark(filenameBmpNew, @"Web Optimization", tempLocation, 2);
                                if (System.IO.File.Exists(tempLocation))
                                {
-                                   System.IO.File.Delete(filenameJpgNew);
-                                   System.IO.File.Copy(tempLocation, filenameJpgNew, true);
+                                   System.IO.File.Delete(filenameBmpNew);
+                                   System.IO.File.Copy(tempLocation, filenameBmpNew, true);
                                }
                            }
 
@@ -836,26 +836,26 @@ namespace DJVUMigrator
                            UpdateProgress(num + 1, index + 1);
 
                            Aspose.Imaging.ImageOptions.PngOptions objPNGOptions = new PngOptions();
-                           string filenameJpgNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".png";
+                           string filenamePngNew = folderPath + System.IO.Path.DirectorySeparatorChar + stringResult + @"-" + index.ToString() + @".png";
                            // Truecolor makes PNG pages RGB regardless of the bilevel source
                            // frames.
                            objPNGOptions.ColorType = Aspose.Imaging.FileFormats.Png.PngColorType.Truecolor;
 
-                           source_frame.Save(filenameJpgNew, objPNGOptions);
+                           source_frame.Save(filenamePngNew, objPNGOptions);
                            index++;
 
 
-                           if ((System.IO.File.Exists(filenameJpgNew)) && (webOptimization))
+                           if ((System.IO.File.Exists(filenamePngNew)) && (webOptimization))
                            {
                                string tempLocation = System.IO.Path.GetTempPath();
                                tempLocation = tempLocation + System.IO.Path.DirectorySeparatorChar + @"tempFile.png";
                                if (System.IO.File.Exists(tempLocation))
                                    System.IO.File.Delete(tempLocation);
-                               AddWatermark(filenameJpgNew, @"Web Optimization", tempLocation, 3);
+                               AddWatermark(filenamePngNew, @"Web Optimization", tempLocation, 3);
                                if (System.IO.File.Exists(tempLocation))
                                {
-                                   System.IO.File.Delete(filenameJpgNew);
-                                   System.IO.File.Copy(tempLocation, filenameJpgNew, true);
+                                   System.IO.File.Delete(filenamePngNew);
+                                   System.IO.File.Copy(tempLocation, filenamePngNew, true);
                                }
                            }
 
@@ -1006,15 +1006,15 @@ namespace DJVUMigrator
 
                            // Reloads the per-page TIFF from disk, so the PSD reflects any
                            // replacement made just above.
-                           Aspose.Imaging.Image demo_Image = Aspose.Imaging.Image.Load(filenameTiffFormat4);
+                           Aspose.Imaging.Image pageImage = Aspose.Imaging.Image.Load(filenameTiffFormat4);
                            try
                            {
-                               demo_Image.Save(filenameTiffPsd, new PsdOptions());
+                               pageImage.Save(filenameTiffPsd, new PsdOptions());
                            }
                            finally
                            {
                                // Releases the per-page TIFF before it is deleted on the next line.
-                               if (demo_Image != null) demo_Image.Dispose();
+                               if (pageImage != null) pageImage.Dispose();
                            }
                            // Only the PSD stays for each page. The per-page TIFF is deleted after
                            // use.
