@@ -134,14 +134,12 @@ namespace DJVUMigrator
 
                     if (fileNames.Length > 0)
                     {
-                        string dirname = string.Empty;
                         // Every file from one multi-select dialog comes from the same folder, so
                         // the first name gives the folder for all of them.
-                        int slash = fileNames[0].ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        int slash = fileNames[0].LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (slash != -1)
                         {
-                            dirname = fileNames[0].ToString().Substring(0, slash + 1);
-                            strSourceDirectory = fileNames[0].ToString().Substring(0, slash);
+                            strSourceDirectory = fileNames[0].Substring(0, slash);
                             this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { null, System.Environment.MachineName, 0, 0 });
                             TreeNode driveNode = this.currentNode;
                             this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { driveNode, strSourceDirectory, 2, 2 });
@@ -154,11 +152,11 @@ namespace DJVUMigrator
 
                                 string strProcess = string.Empty;
 
-                                int indexLocation = strFile.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                                int indexLocation = strFile.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
                                 if (indexLocation != -1)
                                 {
-                                    strProcess = strFile.ToString().Substring(indexLocation + 1);
+                                    strProcess = strFile.Substring(indexLocation + 1);
                                 }
 
                                 // The extension is removed only when it is exactly lowercase
@@ -291,11 +289,10 @@ namespace DJVUMigrator
                     fileSelectionMode = true;
                     
                     string[] fileNames = openFileDialog.FileNames;
-                    int totalNoFiles = fileNames.Length;
 
                     if (fileNames.Length > 0)
                     {
-                        int slash = fileNames[0].ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        int slash = fileNames[0].LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (slash != -1)
                         {
                             string dirName = fileNames[0].Substring(0, slash);
@@ -380,7 +377,7 @@ namespace DJVUMigrator
         {
             try
             {
-                string AppDirName = string.Empty;
+                string strPath = string.Empty;
 
                 string[] mainFileNames = System.IO.Directory.GetFiles(strSourceDirectory, "*.djvu", System.IO.SearchOption.TopDirectoryOnly);
                 for (int i = 0; i < mainFileNames.Length; i++)
@@ -389,25 +386,25 @@ namespace DJVUMigrator
                     if (userConfirmed == false)
                         break;
 
-                    AppDirName = mainFileNames[i];
+                    strPath = mainFileNames[i];
 
                     // Look for the .djvu file in the first level of a folder.
-                    if (AppDirName.ToLower().EndsWith(@".djvu"))
+                    if (strPath.ToLower().EndsWith(@".djvu"))
                     {
                         string strProcess = string.Empty;
 
-                        int indexLocation = AppDirName.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                        int indexLocation = strPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         
                         if (indexLocation != -1)
                         {
-                            strProcess = AppDirName.ToString().Substring(indexLocation + 1);
+                            strProcess = strPath.Substring(indexLocation + 1);
                         }
 
                         string pages = string.Empty;
 
                         try
                         {
-                            Aspose.Imaging.FileFormats.Djvu.DjvuImage image = (Aspose.Imaging.FileFormats.Djvu.DjvuImage)Aspose.Imaging.Image.Load(AppDirName);
+                            Aspose.Imaging.FileFormats.Djvu.DjvuImage image = (Aspose.Imaging.FileFormats.Djvu.DjvuImage)Aspose.Imaging.Image.Load(strPath);
 
                             Aspose.Imaging.FileFormats.Djvu.DjvuPage[] page = image.Pages;
                             int pageLength = page.Length;
@@ -427,7 +424,7 @@ namespace DJVUMigrator
                     }
                 }
 
-                AppDirName = string.Empty;
+                strPath = string.Empty;
 
                 // Now we're going to look for each subfolder and get all .djvu files from the subfolders.
                 string[] subDirName = System.IO.Directory.GetDirectories(strSourceDirectory, "*.*", System.IO.SearchOption.TopDirectoryOnly);
@@ -436,16 +433,16 @@ namespace DJVUMigrator
                     if (userConfirmed == false)
                         break;
 
-                    AppDirName = subDirName[intSubDir];
+                    strPath = subDirName[intSubDir];
                     
                     string curFolderName = string.Empty;
 
                     // The node text is the last path segment of the subfolder.
-                    int slashLocation = AppDirName.ToString().LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                    int slashLocation = strPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
                     if (slashLocation != -1)
                     {
-                        curFolderName = AppDirName.ToString().Substring(slashLocation + 1);
+                        curFolderName = strPath.Substring(slashLocation + 1);
                     }
 
                     // With AllDirectories, one unreadable folder anywhere below makes GetFiles
@@ -456,10 +453,10 @@ namespace DJVUMigrator
                         // This search covers the whole subtree only to decide whether the folder
                         // gets a node. Folders with no .djvu file anywhere below are left out.
                         // Each level of recursion enumerates its subtree again.
-                        string[] subFileNames = System.IO.Directory.GetFiles(AppDirName, "*.djvu", System.IO.SearchOption.AllDirectories);
+                        string[] subFileNames = System.IO.Directory.GetFiles(strPath, "*.djvu", System.IO.SearchOption.AllDirectories);
                         if (subFileNames.Length > 0)
                         {
-                            bool boolYes = false;
+                            bool boolFound = false;
                             for (int i = 0; i < subFileNames.Length; i++)
                             {
                                 if (userConfirmed == false)
@@ -470,17 +467,17 @@ namespace DJVUMigrator
                                 // Look for the .djvu file in any sub level of a folder.
                                 if (temp.ToLower().EndsWith(@".djvu"))
                                 {
-                                    boolYes = true;
+                                    boolFound = true;
                                     break;
                                 }
                             }
 
-                            if (boolYes == true)
+                            if (boolFound == true)
                             {
                                 this.fileTreeView.Invoke(new AddNodeHandler(this.AddNode), new object[] { treeNode, curFolderName, 2, 2 });
                                 TreeNode Node = this.currentNode;
                                 
-                                ScanDirectory(AppDirName, Node);
+                                ScanDirectory(strPath, Node);
                             }
                         }
                     }
