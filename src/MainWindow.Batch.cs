@@ -31,7 +31,6 @@ namespace DJVUMigrator
                     // inclusive.
                     for (int p = 1; p <= pages; p++)
                     {
-                        PdfContentByte cb = stamper.GetUnderContent(p);
                         Font FONT = new Font(iTextSharp.text.Font.TIMES_ROMAN, 40);
                         // The size with rotation is used so the centre matches the page as
                         // displayed. For example, a 595x842 page rotated 90 degrees gives a centre
@@ -92,7 +91,7 @@ namespace DJVUMigrator
             {
                 System.Drawing.Image img = System.Drawing.Image.FromFile(fs);
                 // Create new font.
-                System.Drawing.Font drawFont = new System.Drawing.Font("Arial", 40, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Pixel);
+                System.Drawing.Font drawFont = new System.Drawing.Font("Arial", 40, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
                 // An alpha of 100 out of 255 gives roughly 39% opacity.
                 System.Drawing.Color brushesColor = System.Drawing.Color.FromArgb(100, 0x45, 0x27, 0xEF);
                 System.Drawing.Point location = new System.Drawing.Point(10, 30);
@@ -296,16 +295,16 @@ namespace DJVUMigrator
                 strMsg += " \nDestination directory is : " + this.destinationTextBox.Text.Trim();
                 
                 string string_path_dest_dir = this.destinationTextBox.Text;
-                DeleteContentsofFolder();
+                DeleteTempFiles();
 
                 // The boxes open on the UI thread, since a modal box disables the other windows
                 // from the thread that shows it.
-                System.Windows.Forms.DialogResult result1 = (System.Windows.Forms.DialogResult)this.Invoke(new Func<string, string, System.Windows.Forms.DialogResult>(TopMostMessageBox.Show), strMsg, this.appTitle);
+                this.Invoke(new Func<string, string, System.Windows.Forms.DialogResult>(TopMostMessageBox.Show), strMsg, this.appTitle);
 
                 if (this.addWatermark == true)
                 {
                     strMsg = "";
-                    System.Windows.Forms.DialogResult result2 = (System.Windows.Forms.DialogResult)this.Invoke(new Func<string, string, System.Windows.Forms.DialogResult>(TopMostMessageBox.Show), strMsg, this.appTitle);
+                    this.Invoke(new Func<string, string, System.Windows.Forms.DialogResult>(TopMostMessageBox.Show), strMsg, this.appTitle);
                 }
                 // Explorer opens only if the destination still exists. The path is quoted so
                 // spaces survive.
@@ -325,7 +324,7 @@ namespace DJVUMigrator
         #region eventsprocessing's
         private void OnRegeneratePdfClick(object sender, System.EventArgs e)
         {
-            string msg1 = String.Format("Do you want to generate PDF files with these null Pages again?");
+            string msg1 = "Do you want to generate PDF files with these null Pages again?";
             MessageBoxButtons buttons1 = MessageBoxButtons.YesNo;
             DialogResult result1 = MessageBox.Show(msg1, this.appTitle, buttons1, MessageBoxIcon.Question);
             if (result1 == DialogResult.Yes)
@@ -430,7 +429,7 @@ namespace DJVUMigrator
             // last_used_directory.
             if (folders.Length != 1)
             {
-                DialogResult result = MessageBox.Show(this, Embedded.UiMessages.error_only_one_folder);
+                MessageBox.Show(this, Embedded.UiMessages.error_only_one_folder);
             }
             else
             {

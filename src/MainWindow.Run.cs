@@ -139,7 +139,7 @@ namespace DJVUMigrator
         }
 
         /// <summary>Removes the fixed temp files that ConvertDocument leaves.</summary>
-        private void DeleteContentsofFolder()
+        private void DeleteTempFiles()
         {
             foreach (string file in Directory.GetFiles(Path.GetTempPath(), "tempFile.*"))
                 File.Delete(file);
