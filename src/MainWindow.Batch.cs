@@ -217,7 +217,7 @@ namespace DJVUMigrator
                                 strTmpFileName = strTmpFileName.Substring(0, intIndex);
                         }
 
-                        String strtmp = string.Empty;
+                        String strOutputDir = string.Empty;
                         String strStripDir = string.Empty;
                         // The last segment of the base directory becomes a subfolder of the
                         // destination. If the base has no backslash, output goes straight into the
@@ -226,13 +226,13 @@ namespace DJVUMigrator
                         if (intIndex != -1)
                         {
                             strStripDir = strSourceDirectory.Substring(intIndex + 1);
-                            strtmp = strStripDir;
+                            strOutputDir = strStripDir;
                             try
                             {
 
-                                strtmp = destinationTextBox.Text + System.IO.Path.DirectorySeparatorChar + strtmp;
-                                if (!Directory.Exists(strtmp))
-                                    Directory.CreateDirectory(strtmp);
+                                strOutputDir = destinationTextBox.Text + System.IO.Path.DirectorySeparatorChar + strOutputDir;
+                                if (!Directory.Exists(strOutputDir))
+                                    Directory.CreateDirectory(strOutputDir);
                             }
                             catch
                             {
@@ -240,7 +240,7 @@ namespace DJVUMigrator
                         }
                         else
                         {
-                            strtmp = destinationTextBox.Text;
+                            strOutputDir = destinationTextBox.Text;
                         }
 
                         string strDestDirName = documentFiles[intCnt].Substring(intBaseDirLength).TrimStart(System.IO.Path.DirectorySeparatorChar);
@@ -249,8 +249,8 @@ namespace DJVUMigrator
                         {
 
                             // This walks the relative path one folder segment at a time. Each
-                            // segment is appended to strtmp and created if absent, until only the
-                            // file name is left, so strtmp ends as the output folder. It only runs
+                            // segment is appended to strOutputDir and created if absent, until only the
+                            // file name is left, so strOutputDir ends as the output folder. It only runs
                             // when the base directory contains a backslash.
                             while (intIndex != -1)
                             {
@@ -258,13 +258,13 @@ namespace DJVUMigrator
                                 if (intIndex != -1)
                                 {
                                     string FolderName = strDestDirName.Substring(0, intIndex);
-                                    if (!Directory.Exists(strtmp + System.IO.Path.DirectorySeparatorChar + FolderName))
+                                    if (!Directory.Exists(strOutputDir + System.IO.Path.DirectorySeparatorChar + FolderName))
                                     {
-                                        strtmp = strtmp + System.IO.Path.DirectorySeparatorChar + FolderName;
-                                        Directory.CreateDirectory(strtmp);
+                                        strOutputDir = strOutputDir + System.IO.Path.DirectorySeparatorChar + FolderName;
+                                        Directory.CreateDirectory(strOutputDir);
                                     }
                                     else
-                                        strtmp = strtmp + System.IO.Path.DirectorySeparatorChar + FolderName;
+                                        strOutputDir = strOutputDir + System.IO.Path.DirectorySeparatorChar + FolderName;
                                     strDestDirName = strDestDirName.Remove(0, intIndex + 1);
                                 }
                                 else
@@ -276,7 +276,7 @@ namespace DJVUMigrator
                         
                         try
                         {
-                            ConvertDocument(intCnt, this.ExportMode, strtmp, documentFiles[intCnt]);
+                            ConvertDocument(intCnt, this.ExportMode, strOutputDir, documentFiles[intCnt]);
                         }
                         catch
                         {
