@@ -107,7 +107,7 @@ namespace DJVUMigrator
 
         /// <summary>
         /// Runs on the background worker thread, so every node is added through a synchronous
-        /// Invoke. currentNode is read only after that Invoke returns, once Add1 has run on the UI
+        /// Invoke. currentNode is read only after that Invoke returns, once AddNode has run on the UI
         /// thread. The tree is the machine name (image 0), then the source folder (image 2), then
         /// documents (image 25).
         /// </summary>
